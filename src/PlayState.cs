@@ -54,6 +54,11 @@ public class PlayState : MonoBehaviour
         m_axisToggleBtn.gameObject.SetActive(false);
         m_lightToggleBtn.gameObject.SetActive(false);
         m_colliderToggleBtn.gameObject.SetActive(false);
+        m_wireframeToggleBtn.onValueChanged.AddListener(onWireframeToggleChanged);
+        m_axisToggleBtn.onValueChanged.AddListener(onAxisToggleChanged);
+        m_lightToggleBtn.onValueChanged.AddListener(onLightToggleChanged);
+        m_colliderToggleBtn.onValueChanged.AddListener(onColliderToggleChanged);
+        SceneManager.sceneLoaded += OnSceneLoaded;
 
         Logger2.LogFormat("QuitButton-->" + QuitButton.onClick, new object[0]);
         // Clearing listeners first means QuitApplication is the only click handler, and it is
@@ -66,6 +71,32 @@ public class PlayState : MonoBehaviour
 
         Logger2.LogFormat("model exit", new object[0]);
         Application.Quit();
+    }
+    void OnSceneLoaded(Scene scene, LoadSceneMode mode)
+    {
+        ClearOldData();
+        m_target = GameObject.Find("Target").transform;
+        m_pivot = GameObject.Find("Pivot").transform;
+        rendererObjectList = new List<RendererObjectInfo>();
+        foreach (Renderer renderer in m_target.GetComponentsInChildren<Renderer>())
+        {
+            rendererObjectList.Add(new RendererObjectInfo(renderer, renderer.materials));
+        }
+        Collider[] array_collider = m_target.GetComponentsInChildren<Collider>();
+        m_colliderTransform = new Transform[array_collider.Length];
+        for (int i = 0; i < array_collider.Length; ++i)
+        {
+            GameObject cube = GameObject.CreatePrimitive(PrimitiveType.Cube);
+            cube.GetComponent<Renderer>().material = colliderMaterial;
+            cube.transform.position = array_collider[i].bounds.center;
+            cube.transform.localScale = array_collider[i].bounds.size;
+            cube.SetActive(m_colliderToggleBtn.isOn);
+            m_colliderTransform[i] = cube.transform;
+        }
+        m_wireframeToggleBtn.gameObject.SetActive(true);
+        m_axisToggleBtn.gameObject.SetActive(true);
+        m_lightToggleBtn.gameObject.SetActive(true);
+        m_colliderToggleBtn.gameObject.SetActive(true);
     }
     void ClearOldData()
     {

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ChangeBackground : MonoBehaviour
+{
+    public static GameObject sceneLight = null;
+
+    void Start()
+    {
+        sceneLight = GameObject.Find("Directional Light");
+    }
+}
