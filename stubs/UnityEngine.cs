@@ -28,19 +28,19 @@ namespace UnityEngine
         internal static List<GameObject> s_scene = new List<GameObject>();
         internal List<Component> m_components = new List<Component>();
         public Transform transform;
-        public bool activeSelf = true;
+        private bool m_active = true;
         public GameObject(string name)
         {
             this.name = name;
             transform = AddComponent<Transform>();
             s_scene.Add(this);
         }
-        public static GameObject Find(string name) => s_scene.Find(o => o.activeSelf && o.name == name);
+        public static GameObject Find(string name) => s_scene.Find(o => o.m_active && o.name == name);
         public static GameObject CreatePrimitive(PrimitiveType type) =>
             new GameObject(type.ToString()).AddComponent<Renderer>().gameObject;
         public void SetActive(bool value)
         {
-            activeSelf = value;
+            m_active = value;
             Console.WriteLine(name + (value ? " shown" : " hidden"));
         }
         public T AddComponent<T>() where T : Component, new()
